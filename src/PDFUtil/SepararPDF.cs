@@ -36,14 +36,14 @@ internal static class SepararPDF
 
                 for (int index = 0; index < entrada.PageCount; index++)
                 {
-                    string baseArquivo = Path.Combine(
+                    string arquivoSaida = Path.Combine(
                         pastaDestino,
                         prefixo + "-Pagina-" + (index + 1).ToString("00") + ".pdf");
 
                     using (PdfDocument saida = new PdfDocument())
                     {
                         saida.AddPage(entrada.Pages[index]);
-                        saida.Save(baseArquivo);
+                        saida.Save(arquivoSaida);
                     }
                 }
             }
